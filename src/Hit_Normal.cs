@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[AddComponentMenu("Scripts/Action Pack/Hiters/Normal")]
+public class Hit_Normal : AS_BulletHiter
+{
+	public override void OnHit (RaycastHit hit, AS_Bullet bullet)
+	{
+		AddAudio(hit.point);
+		base.OnHit (hit, bullet);
+	}
+}
