@@ -36,6 +36,10 @@ public class ButtonsRaycasting : MonoBehaviour {
 
 										gunHanddle.Zoom();
 								}
+								if(hit.collider.name=="airfire"){
+
+										gunHanddle.Fire();
+								}
 								if(hit.collider.name=="resume"){
 										AdController.initAdWithSectionId("YOUR_SECTION_ID", AdController.TYPE_DISPLAY);
 										AdController.loadAd();

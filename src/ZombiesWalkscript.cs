@@ -72,6 +72,7 @@ public class ZombiesWalkscript : MonoBehaviour {
 										isd=false;
 										anim.runtimeAnimatorController=walkan;
 										m=0;
+										transform.GetComponent<Status>().revive();
 										transform.position=new Vector3(transform.position.x+700,transform.position.y,transform.position.z);
 								}
 						}

@@ -65,6 +65,7 @@ j=0;
 isd=false;
 animator.runtimeAnimatorController=walkan;
 reactionLock=0;
+transform.GetComponent<Status>().revive();
 transform.position= new Vector3(transform.position.x,transform.position.y,transform.position.z-500);
 }
 }
