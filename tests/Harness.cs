@@ -27,12 +27,15 @@ public abstract class Harness
 
 	protected static T Find<T> () where T : Component => (T)Object.FindObjectOfType (typeof (T));
 
-	protected static void RunUntil (System.Func<bool> done)
+	// Runs frames until done and says how many it took.
+	protected static int RunUntil (System.Func<bool> done)
 	{
-		for (int frames = 0; !done (); frames++) {
+		int frames = 0;
+		for (; !done (); frames++) {
 			Assert.True (frames < 3000, "the awaited state never came");
 			Engine.Frame ();
 		}
+		return frames;
 	}
 
 	// Demo 1 with its spawner stopped and one zombie from the given slot's prefab placed by the test.
