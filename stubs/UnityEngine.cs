@@ -279,7 +279,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public void Play () => Debug.Log ("sound: " + name);
 		public static void PlayClipAtPoint (AudioClip clip, Vector3 position) => Debug.Log ("sound: " + clip.name + " at " + position);
 	}
@@ -376,7 +375,6 @@ namespace UnityEngine
 	{
 		static readonly System.Random random = new System.Random ();
 		public static int Range (int min, int max) => random.Next (min, max);
-		public static float Range (float min, float max) => min + (float)random.NextDouble () * (max - min);
 	}
 
 	public static class Time

@@ -57,8 +57,10 @@ public class LevelTests : Harness
 		PlayerHealthScript.playerhealth = 100;
 		Program.Tap (8, 6);
 		GameObject old = states.gameObject;
+		Debug.logged.Clear ();
 		Program.Tap (0, 0);
 		Assert.Equal ("Demo 1", Application.loadedLevelName);
+		Assert.Contains ("AdController: load ad", Debug.logged);
 		Assert.False (old);
 		Assert.Equal ((0, 0, 40000, false), (GAMEStates.score, GAMEStates.ci, PlayerHealthScript.playerhealth, GAMEStates.ispauseActive));
 		Level ();
