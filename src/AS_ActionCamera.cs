@@ -58,10 +58,10 @@ public class AS_ActionCamera : MonoBehaviour
 	{
 		Slowmotion (scale, seconds);
 		timeScale = scale;
-		Time.timeScale = scale;
 	}
 
-	// LateUpdate, because GAMEStates puts the time scale back to 1 in each unpaused Update.
+	// LateUpdate, because GAMEStates puts the time scale back to 1 in each unpaused Update; while
+	// the game is paused its scale of 0 stands.
 	private void LateUpdate ()
 	{
 		if (GAMEStates.ispauseActive)

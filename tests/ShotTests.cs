@@ -78,6 +78,11 @@ public class ShotTests : Harness
 		Near (200);
 		Assert.Equal (0.01f, Time.timeScale);
 		Assert.Equal (1, Distance (bullet), 3);
+		Program.Tap (8, 6);
+		Vector3 paused = bullet.transform.position;
+		Engine.Frames (5);
+		Assert.Equal ((0f, paused), (Time.timeScale, bullet.transform.position));
+		Program.Tap (0, 3);
 		RunUntil (() => !bullet);
 		Assert.Equal ((Civilian (200), Civilian (200), false), (cam.ObjectFollowing, cam.ObjectLookAt, cam.Follow));
 		Assert.InRange (Time.timeScale, 0.01f, 0.05f);
