@@ -344,7 +344,7 @@ namespace UnityEngine
 		{
 			hit = default;
 			Vector3 d = direction.normalized;
-			foreach (BoxCollider box in Engine.live.Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<BoxCollider> ()).ToList ()) {
+			foreach (BoxCollider box in Engine.live.Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<BoxCollider> ())) {
 				if (!box.enabled)
 					continue;
 				Vector3 s = box.transform.localScale;
