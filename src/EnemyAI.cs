@@ -35,7 +35,8 @@ public class EnemyAI : MonoBehaviour {
 				Transform trans =transform;
 
 
-
+				// Cleared every frame, so homing resumes once neither forward ray sees anything.
+				isThereAnyThing=false;
 				// The two forward rays start 7 units to each side, so an obstacle ahead of either
 				// flank also triggers a turn.
 				if(Physics.Raycast(trans.position+(transform.right*7),transform.forward,out hit,range)){
@@ -50,7 +51,7 @@ public class EnemyAI : MonoBehaviour {
 						print(hit.collider.name);
 						transform.Rotate(Vector3.up*Time.deltaTime*rotationSpeed);
 				}
-				// Homing resumes once a sideways ray from 4 units behind hits something within 10
+				// Homing also resumes once a sideways ray from 4 units behind hits something within 10
 				// units, meaning the obstacle is now alongside.
 				if(Physics.Raycast(transform.position-transform.forward*4,transform.right,10)||Physics.Raycast(transform.position-transform.forward*4,-transform.right,10)){
 						isThereAnyThing=false;

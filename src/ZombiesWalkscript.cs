@@ -42,7 +42,7 @@ public class ZombiesWalkscript : MonoBehaviour {
 		void Update () {
 				// n counts frames after grabbing a civilian; at frame 20 the player loses 3000
 				// health and the civilian turns into a ragdoll removed after 3 seconds.
-				if(n>0){
+				if(n>0 && !GAMEStates.ispauseActive){
 						n++;
 						if(n==20){
 								PlayerHealthScript.playerhealth-=3000;
@@ -72,6 +72,9 @@ public class ZombiesWalkscript : MonoBehaviour {
 										isd=false;
 										anim.runtimeAnimatorController=walkan;
 										m=0;
+										o=0;
+										iscrawling=false;
+										transform.GetComponent<CharacterMotor>().enabled=true;
 										transform.GetComponent<Status>().revive();
 										transform.position=new Vector3(transform.position.x+700,transform.position.y,transform.position.z);
 								}
@@ -85,7 +88,7 @@ public class ZombiesWalkscript : MonoBehaviour {
 								if(hit.collider.name=="bar2"){
 										o++;
 								}
-								if(hit.collider.tag=="civilian" && n==0){
+								if(hit.collider.tag=="civilian" && n==0 && !dead){
 										isd=true;
 										anim.runtimeAnimatorController=attack;
 										civi=hit.collider.gameObject;

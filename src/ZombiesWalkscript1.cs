@@ -39,7 +39,7 @@ animator=transform.GetComponent<Animator>();
 void Update () {
 // Attack timer counts frames from 1; at frame 20 the civilian is killed and swapped for its
 // ragdoll, and the player loses 3000.
-if(attackTimer>0){
+if(attackTimer>0&&GAMEStates.ispauseActive==false){
 attackTimer++;
 if(attackTimer==20){
 PlayerHealthScript.playerhealth-=3000;
@@ -54,7 +54,7 @@ civi.transform.FindChild("ragdoll").gameObject.SetActive(true);
 Destroy (civi,3);
 }
 }
-// Everything below is frozen while paused, but the civilian attack timer above still runs.
+// Everything below is frozen while paused, as is the civilian attack timer above.
 if(GAMEStates.ispauseActive==false){
 // After death, kilcount counts 30 frames, then all state is reset and the zombie is moved 500
 // along +z to reuse it.
@@ -69,6 +69,9 @@ j=0;
 isd=false;
 animator.runtimeAnimatorController=walkan;
 reactionLock=0;
+barTwoHits=0;
+iscrawling=false;
+transform.GetComponent<CharacterMotor>().enabled=true;
 transform.GetComponent<Status>().revive();
 transform.position= new Vector3(transform.position.x,transform.position.y,transform.position.z+500);
 }
@@ -81,7 +84,7 @@ i++;
 if(hit.collider.name=="bar2"){
 barTwoHits++;
 }
-if(hit.collider.tag=="civilian"&&attackTimer==0){
+if(hit.collider.tag=="civilian"&&attackTimer==0&&dead==false){
 isd=true;
 animator.runtimeAnimatorController=attack;
 civi=hit.collider.gameObject;

@@ -37,7 +37,7 @@ animator=transform.GetComponent<Animator>();
 
 void Update () {
 
-// Unlike ZombiesWalkscript1, the civilian attack timer here also stops while paused.
+// The civilian attack timer here also stops while paused.
 if(GAMEStates.ispauseActive==false){
 if(attackTimer>0){
 attackTimer++;
@@ -65,6 +65,9 @@ j=0;
 isd=false;
 animator.runtimeAnimatorController=walkan;
 reactionLock=0;
+barTwoHits=0;
+iscrawling=false;
+transform.GetComponent<CharacterMotor>().enabled=true;
 transform.GetComponent<Status>().revive();
 transform.position= new Vector3(transform.position.x,transform.position.y,transform.position.z-500);
 }
@@ -77,7 +80,7 @@ i++;
 if(hit.collider.name=="bar2"){
 barTwoHits++;
 }
-if(hit.collider.tag=="civilian"&&attackTimer==0){
+if(hit.collider.tag=="civilian"&&attackTimer==0&&dead==false){
 isd=true;
 animator.runtimeAnimatorController=attack;
 civi=hit.collider.gameObject;

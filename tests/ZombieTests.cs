@@ -6,7 +6,7 @@ using Xunit;
 public class ZombieTests : Harness
 {
 	[Fact]
-	public void AZombieAttacksTheBarDrainingHealthThenCrawlsAndStandsAgainAtBar2 ()
+	public void AZombieAttacksTheBarDrainingHealthThenCrawlsAndStandsAgainAtBar2AlsoAfterComingBack ()
 	{
 		GameObject zombie = Zombie (1, new Vector3 (0, 0, 60), 180);
 		RunUntil (() => Controller (zombie) == "attack");
@@ -23,6 +23,42 @@ public class ZombieTests : Harness
 		float z = zombie.transform.position.z;
 		Engine.Frames (5);
 		Assert.Equal (z - 2, zombie.transform.position.z, 3);
+		zombie.GetComponent<Status> ().ApplyDamage (100, Vector3.zero, 0);
+		RunUntil (() => Controller (zombie) == "prone");
+		RunUntil (() => Controller (zombie) == "stand up");
+	}
+
+	[Theory]
+	[InlineData (0, 0, -60, 0)]
+	[InlineData (1, 0, 60, 180)]
+	[InlineData (2, 60, 75, 270)]
+	public void AZombieKilledWhileCrawlingComesBackWalkingOnly (int slot, float x, float z, float facing)
+	{
+		GameObject zombie = Zombie (slot, new Vector3 (x, 0, z), facing);
+		RunUntil (() => Controller (zombie) == "prone");
+		zombie.GetComponent<Status> ().ApplyDamage (100, Vector3.zero, 0);
+		RunUntil (() => Controller (zombie) == "walk");
+		Vector3 back = zombie.transform.position;
+		Engine.Frames (5);
+		Assert.True (zombie.GetComponent<CharacterMotor> ().enabled);
+		Assert.Equal (2, Vector3.Distance (back, zombie.transform.position), 3);
+	}
+
+	[Theory]
+	[InlineData (0, 0, 180, 0)]
+	[InlineData (1, 0, 235, 180)]
+	[InlineData (2, 20, 215, 270)]
+	public void AZombieShotDeadWhileAttackingACivilianStaysDeadAndSparesIt (int slot, float x, float z, float facing)
+	{
+		GameObject zombie = Zombie (slot, new Vector3 (x, 0, z), facing);
+		RunUntil (() => Controller (zombie) == "attack");
+		Engine.Frames (5);
+		zombie.GetComponent<Status> ().ApplyDamage (100, Vector3.zero, 0);
+		Engine.Frame ();
+		int health = PlayerHealthScript.playerhealth;
+		Engine.Frames (25);
+		Assert.Equal (("dead", health), (Controller (zombie), PlayerHealthScript.playerhealth));
+		Assert.True (Engine.objects.Where (g => g.tag == "civilian").All (c => c.GetComponent<BoxCollider> ().enabled));
 	}
 
 	[Fact]
@@ -96,7 +132,7 @@ public class ZombieTests : Harness
 	}
 
 	[Fact]
-	public void EnemyTurnsTowardItsTargetAndAwayFromAnObstacleAhead ()
+	public void EnemyTurnsTowardItsTargetAndAwayFromAnObstacleAheadThenBackOncePast ()
 	{
 		Load ("Demo 1");
 		EnemyAI enemy = Find<EnemyAI> ();
@@ -108,5 +144,10 @@ public class ZombieTests : Harness
 		enemy.transform.rotation = Quaternion.identity;
 		Engine.Frames (5);
 		Assert.InRange (enemy.transform.eulerAngles.y, 5, 30);
+		enemy.transform.position = new Vector3 (-300, 2, -200);
+		enemy.transform.rotation = Quaternion.identity;
+		RunUntil (() => enemy.transform.position.z > 10);
+		Engine.Frames (100);
+		Assert.InRange (enemy.transform.eulerAngles.y, 340, 359);
 	}
 }
