@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -46,6 +47,8 @@ public abstract class Harness
 		spawner.enabled = false;
 		return (GameObject)Object.Instantiate (spawner.enemyPrefab[slot], position, Quaternion.Euler (0, facing, 0));
 	}
+
+	protected static GameObject Civilian (float z) => Engine.objects.First (g => g.tag == "civilian" && g.transform.position.z == z);
 
 	protected static string Controller (GameObject go) => go.GetComponent<Animator> ().runtimeAnimatorController.name;
 }

@@ -8,8 +8,6 @@ public class ShotTests : Harness
 	AS_ActionCamera cam;
 	GameObject bullet;
 
-	GameObject Civilian (float z) => Engine.objects.First (g => g.tag == "civilian" && g.transform.position.z == z);
-
 	// Fires the given gun at the civilians standing in the line of fire at z 200 and 215.
 	void Fire (int gun)
 	{

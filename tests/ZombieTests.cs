@@ -65,7 +65,7 @@ public class ZombieTests : Harness
 	public void AZombieCatchesACivilianWhoFallsAsARagdollLookingAtItsRoot ()
 	{
 		GameObject zombie = Zombie (1, new Vector3 (0, 0, 235), 180);
-		GameObject civilian = Engine.objects.First (g => g.tag == "civilian" && g.transform.position.z == 215);
+		GameObject civilian = Civilian (215);
 		RunUntil (() => Controller (zombie) == "attack");
 		Engine.Frames (19);
 		Assert.Equal (40000 - 19 - 3000, PlayerHealthScript.playerhealth);
