@@ -17,9 +17,9 @@ public class ZombiesWalkscript : MonoBehaviour {
 		public RuntimeAnimatorController lastani;
 
 		private GameObject civi;
-		int n;
+		int attackTimer;
 
-		int o;
+		int barTwoHits;
 		public bool isd;
 		Ray ray;
 		RaycastHit hit;
@@ -29,7 +29,7 @@ public class ZombiesWalkscript : MonoBehaviour {
 		public bool hited;
 		public int i;
 		public int j;
-		int m;
+		int reactionLock;
 		public int kilcount;
 
 	
@@ -40,13 +40,13 @@ public class ZombiesWalkscript : MonoBehaviour {
 
 
 		void Update () {
-				// n counts frames after grabbing a civilian; at frame 20 the player loses 3000
-				// health and the civilian turns into a ragdoll removed after 3 seconds.
-				if(n>0 && !GAMEStates.ispauseActive){
-						n++;
-						if(n==20){
+				// attackTimer counts frames after grabbing a civilian; at frame 20 the player loses
+				// 3000 health and the civilian turns into a ragdoll removed after 3 seconds.
+				if(attackTimer>0 && !GAMEStates.ispauseActive){
+						attackTimer++;
+						if(attackTimer==20){
 								PlayerHealthScript.playerhealth-=3000;
-								n=0;
+								attackTimer=0;
 								anim.runtimeAnimatorController=walkan;
 								isd=false;
 								civi.GetComponent<Animator>().enabled=false;
@@ -71,8 +71,8 @@ public class ZombiesWalkscript : MonoBehaviour {
 										j=0;
 										isd=false;
 										anim.runtimeAnimatorController=walkan;
-										m=0;
-										o=0;
+										reactionLock=0;
+										barTwoHits=0;
 										iscrawling=false;
 										transform.GetComponent<CharacterMotor>().enabled=true;
 										transform.GetComponent<Status>().revive();
@@ -86,21 +86,21 @@ public class ZombiesWalkscript : MonoBehaviour {
 										i++;
 								}
 								if(hit.collider.name=="bar2"){
-										o++;
+										barTwoHits++;
 								}
-								if(hit.collider.tag=="civilian" && n==0 && !dead){
+								if(hit.collider.tag=="civilian" && attackTimer==0 && !dead){
 										isd=true;
 										anim.runtimeAnimatorController=attack;
 										civi=hit.collider.gameObject;
-										n=1;
+										attackTimer=1;
 								}
 						}
 						Debug.DrawLine(transform.position-new Vector3(0,-6,0),transform.position+new Vector3(-5,6,0),Color.red);
 						
-						// The first bar2 hit stops crawling and stands up; o moves to 2 so this
-						// runs once.
-						if(o==1){
-								o=2;
+						// The first bar2 hit stops crawling and stands up; barTwoHits moves to 2
+						// so this runs once.
+						if(barTwoHits==1){
+								barTwoHits=2;
 								i=0;
 								iscrawling=false;
 								anim.runtimeAnimatorController=stand;
@@ -158,7 +158,7 @@ public class ZombiesWalkscript : MonoBehaviour {
 
 								anim.runtimeAnimatorController=lastani;
 								hited=false;
-								m=0;
+								reactionLock=0;
 						}
 						if(anim.GetCurrentAnimatorStateInfo(0).IsTag("sta")){
 								isd=false;
@@ -166,11 +166,11 @@ public class ZombiesWalkscript : MonoBehaviour {
 								transform.GetComponent<CharacterMotor>().enabled=true;
 						}
 						if(dead){
-								// m makes death and hit handling run once; it is cleared when a
-								// hit ends or the zombie is recycled.
-								if(m==0){
-										m=1;
-										n=0;
+								// reactionLock makes death and hit handling run once; it is cleared
+								// when a hit ends or the zombie is recycled.
+								if(reactionLock==0){
+										reactionLock=1;
+										attackTimer=0;
 										kilcount=1;
 										lastani=anim.runtimeAnimatorController;
 										// A prone zombie uses the crawling death or hit controller
@@ -187,8 +187,8 @@ public class ZombiesWalkscript : MonoBehaviour {
 
 						
 						if(hited){
-								if(m==0){
-										m=1;
+								if(reactionLock==0){
+										reactionLock=1;
 										lastani=anim.runtimeAnimatorController;
 										if(lastani==prone){
 												anim.runtimeAnimatorController=crawlinghiter;
@@ -205,14 +205,14 @@ public class ZombiesWalkscript : MonoBehaviour {
 				}
 		}
 
-		public void isdead(bool a){
-				dead=a;
+		public void isdead(bool value){
+				dead=value;
 
 
 		}
-		public void ishit(bool a){
+		public void ishit(bool value){
 
-				hited=a;
+				hited=value;
 		}
 		
 }
