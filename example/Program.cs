@@ -56,7 +56,7 @@ public static class Program
 		Console.WriteLine ($"  score {Text ("score")}, best {Text ("best")}, health bar {GameObject.Find ("playerlife").transform.localScale.x:0.###}, " +
 			$"panels: {string.Join (" ", new[] { states.butttons, states.pause, states.failed, states.loading, states.warning }.Where (p => p.activeSelf).Select (p => p.name))}, " +
 			$"time scale {Time.timeScale:0.###}, view {GameObject.Find ("Main Camera").GetComponent<Camera> ().fieldOfView}, " +
-			$"{string.Join (" ", shown.Where (g => g.name.StartsWith ("gun ")).Select (g => g.name))}, civilians killed {GAMEStates.ci}");
+			$"{string.Join (" ", shown.Where (g => g.name.StartsWith ("gun ")).Select (g => g.name))}, civilians killed {GAMEStates.civiliansKilled}");
 		var cam = (AS_ActionCamera)UnityEngine.Object.FindObjectOfType (typeof(AS_ActionCamera));
 		Console.WriteLine ($"  action camera at {cam.transform.position}{(cam.InAction ? " in action" : "")}, " +
 			$"following {(cam.Follow && cam.ObjectFollowing ? cam.ObjectFollowing.name : "-")}, looking at {(cam.ObjectLookAt ? cam.ObjectLookAt.name : "-")}");

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the shared run state in statics: pause flag, score and ci, which reads as a count where 1
-/// shows a warning and above 1 ends the run.
+/// Holds the shared run state in statics: pause flag, score and civiliansKilled, where 1 shows a
+/// warning and above 1 ends the run.
 /// </summary>
 public class GAMEStates : MonoBehaviour {
 
@@ -13,14 +13,14 @@ public class GAMEStates : MonoBehaviour {
 		public GameObject player;
 		int high;
 
-		int m;
+		int warningFrames;
 
 		public static bool ispauseActive;
 
 
 
 		public static int score;
-		public static int ci;
+		public static int civiliansKilled;
 
 		public TextMesh bs;
 		public TextMesh sc;
@@ -52,20 +52,20 @@ public class GAMEStates : MonoBehaviour {
 						
 						Time.timeScale=1;
 
-						// m counts frames after the warning appears; it hides at frame 15 and
-						// stops counting at 20, so it fires once per scene.
-						if(m>0 && m<20){
-								m++;
-								if(m==15){
+						// warningFrames counts frames after the warning appears; it hides at frame 15
+						// and stops counting at 20, so it fires once per scene.
+						if(warningFrames>0 && warningFrames<20){
+								warningFrames++;
+								if(warningFrames==15){
 										warning.SetActive(false);
 								}
 						}
-						if(ci==1 && m==0){
-								m=1;
+						if(civiliansKilled==1 && warningFrames==0){
+								warningFrames=1;
 								warning.SetActive(true);
 						}
 
-						if(ci>1){
+						if(civiliansKilled>1){
 								isfailed();
 						}
 						// The best-score label shows the live score once exceeded, but it is only
@@ -87,8 +87,8 @@ public class GAMEStates : MonoBehaviour {
 
 
 		}
-		public void ispause(bool a){
-				if(a){
+		public void ispause(bool paused){
+				if(paused){
 						butttons.SetActive(false);
 						pause.SetActive(true);
 						ispauseActive=true;
@@ -123,7 +123,7 @@ public class GAMEStates : MonoBehaviour {
 		public void resetvalue(){
 				ispauseActive=false;
 				loading.SetActive(true);
-				ci=0;
+				civiliansKilled=0;
 				score=0;
 				PlayerHealthScript.playerhealth=40000;
 		}

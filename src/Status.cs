@@ -23,7 +23,7 @@ public class Status : MonoBehaviour {
 						SendMessage("ishit",true);
 				}
 				else if(tag=="civilian"){
-						GAMEStates.ci++;
+						GAMEStates.civiliansKilled++;
 						GetComponent<Animator>().enabled=false;
 						GetComponent<BoxCollider>().enabled=false;
 						transform.FindChild("meshbody").gameObject.SetActive(false);

@@ -9,7 +9,7 @@ public abstract class Harness
 {
 	protected Harness ()
 	{
-		GAMEStates.score = GAMEStates.ci = 0;
+		GAMEStates.score = GAMEStates.civiliansKilled = 0;
 		GAMEStates.ispauseActive = false;
 		PlayerHealthScript.playerhealth = 40000;
 		Time.timeScale = AudioListener.volume = 1;

@@ -53,7 +53,7 @@ public class LevelTests : Harness
 	{
 		Level ();
 		GAMEStates.score = 4;
-		GAMEStates.ci = 1;
+		GAMEStates.civiliansKilled = 1;
 		PlayerHealthScript.playerhealth = 100;
 		Program.Tap (8, 6);
 		GameObject old = states.gameObject;
@@ -62,7 +62,7 @@ public class LevelTests : Harness
 		Assert.Equal ("Demo 1", Application.loadedLevelName);
 		Assert.Contains ("AdController: load ad", Debug.logged);
 		Assert.False (old);
-		Assert.Equal ((0, 0, 40000, false), (GAMEStates.score, GAMEStates.ci, PlayerHealthScript.playerhealth, GAMEStates.ispauseActive));
+		Assert.Equal ((0, 0, 40000, false), (GAMEStates.score, GAMEStates.civiliansKilled, PlayerHealthScript.playerhealth, GAMEStates.ispauseActive));
 		Level ();
 		Program.Tap (8, 6);
 		Debug.logged.Clear ();
@@ -95,7 +95,7 @@ public class LevelTests : Harness
 		GAMEStates.score = 9;
 		Engine.Frame ();
 		Assert.Equal (("9", "9", 7), (states.sc.text, states.bs.text, PlayerPrefs.GetInt ("hs")));
-		GAMEStates.ci = 2;
+		GAMEStates.civiliansKilled = 2;
 		Engine.Frame ();
 		Assert.Equal (9, PlayerPrefs.GetInt ("hs"));
 		GAMEStates.score = 3;
@@ -107,14 +107,14 @@ public class LevelTests : Harness
 	public void OneCivilianKilledWarnsFor15FramesAndASecondFailsTheRun ()
 	{
 		Level ();
-		GAMEStates.ci = 1;
+		GAMEStates.civiliansKilled = 1;
 		Engine.Frame ();
 		Assert.True (states.warning.activeSelf);
 		Engine.Frames (13);
 		Assert.True (states.warning.activeSelf);
 		Engine.Frame ();
 		Assert.False (states.warning.activeSelf);
-		GAMEStates.ci = 2;
+		GAMEStates.civiliansKilled = 2;
 		Engine.Frames (2);
 		Assert.True (states.failed.activeSelf);
 		Assert.False (states.butttons.activeSelf);

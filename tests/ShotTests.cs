@@ -56,12 +56,12 @@ public class ShotTests : Harness
 	public void TwoCiviliansShotDeadFirstWarnThenFailTheRun ()
 	{
 		Fire (0);
-		RunUntil (() => GAMEStates.ci == 1);
+		RunUntil (() => GAMEStates.civiliansKilled == 1);
 		Engine.Frame ();
 		Assert.True (Find<GAMEStates> ().warning.activeSelf);
 		Assert.True (Civilian (200).transform.FindChild ("ragdoll").gameObject.activeSelf);
 		Fire (0);
-		RunUntil (() => GAMEStates.ci == 2);
+		RunUntil (() => GAMEStates.civiliansKilled == 2);
 		Engine.Frame ();
 		Assert.True (Find<GAMEStates> ().failed.activeSelf);
 	}
