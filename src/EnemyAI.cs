@@ -32,21 +32,20 @@ public class EnemyAI : MonoBehaviour {
 				}
 
 				transform.Translate((Vector3.forward*Time.deltaTime*speed));
-				Transform trans =transform;
 
 
 				// Cleared every frame, so homing resumes once neither forward ray sees anything.
 				isThereAnyThing=false;
 				// The two forward rays start 7 units to each side, so an obstacle ahead of either
 				// flank also triggers a turn.
-				if(Physics.Raycast(trans.position+(transform.right*7),transform.forward,out hit,range)){
+				if(Physics.Raycast(transform.position+(transform.right*7),transform.forward,out hit,range)){
 						isThereAnyThing=true;
 						print(hit.collider.name);
 
 
 						transform.Rotate(Vector3.up*Time.deltaTime*rotationSpeed);
 				}
-				if(Physics.Raycast(trans.position-(transform.right*7),transform.forward,out hit,range)){
+				if(Physics.Raycast(transform.position-(transform.right*7),transform.forward,out hit,range)){
 						isThereAnyThing=true;
 						print(hit.collider.name);
 						transform.Rotate(Vector3.up*Time.deltaTime*rotationSpeed);

@@ -3,7 +3,6 @@ using UnityEngine;
 public class PlayerHealthScript : MonoBehaviour {
 		public static int playerhealth=40000;
 		public int checkplayerhealth;
-		float cf;
 		public GameObject player;
 
 		public TextMesh health;
@@ -20,12 +19,10 @@ public class PlayerHealthScript : MonoBehaviour {
 				// Health maps to 0–100 by dividing by 400: 40000 gives 100, scale 1.0; 20000 gives
 				// 50, scale 0.5.
 				checkplayerhealth=playerhealth/400;
-				cf=checkplayerhealth;
 				if(checkplayerhealth<0){
 						checkplayerhealth=0;
-						cf=0;
 				}
-				playerlife.localScale=new Vector3(cf/100,transform.localScale.y,transform.localScale.z);
+				playerlife.localScale=new Vector3(checkplayerhealth/100f,transform.localScale.y,transform.localScale.z);
 
 			
 				
