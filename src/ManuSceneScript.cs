@@ -54,16 +54,16 @@ public class ManuSceneScript : MonoBehaviour {
 
 		}
 
-		void ButtonSelector(string go,bool a){
+		void ButtonSelector(string buttonName,bool pressed){
 
 				// GameObject.Find needs an active object with this exact name and a
 				// SpriteRenderer, or this throws.
-				SpriteRenderer mat=GameObject.Find(go).GetComponent<SpriteRenderer>();
-				if(a){
-						mat.color=Color.gray;
+				SpriteRenderer sprite=GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+				if(pressed){
+						sprite.color=Color.gray;
 				}
 				else{
-						mat.color=Color.white;
+						sprite.color=Color.white;
 				}
 
 		}
