@@ -5,7 +5,7 @@ using UnityEngine;
 /// respawns whenever its enemy is destroyed.
 /// </summary>
 public class creatEnemywithRocketlancher : MonoBehaviour {
-private int i;
+private int frames;
 
 
 
@@ -22,33 +22,33 @@ void Start () {
 
 void Update () {
 if(GAMEStates.ispauseActive==false){
-i++;
+frames++;
 // Slot 0 keeps the identity rotation rather than its position's rotation.
-if(i>30&&enemy[0]==null){
+if(frames>30&&enemy[0]==null){
 enemy[0] = (GameObject)Instantiate(enemyPrefab[0], positions[0].position, Quaternion.identity);
 }
 
-if(i>70&&enemy[1]==null){
+if(frames>70&&enemy[1]==null){
 enemy[1] = (GameObject)Instantiate(enemyPrefab[1], positions[1].position, Quaternion.identity);
 enemy[1].transform.eulerAngles=positions[1].eulerAngles;
 }
 
-if(i>100&&enemy[2]==null){
+if(frames>100&&enemy[2]==null){
 enemy[2] = (GameObject)Instantiate(enemyPrefab[2], positions[2].position, Quaternion.identity);
 enemy[2].transform.eulerAngles=positions[2].eulerAngles;
 }
 
-if(i>140&&enemy[3]==null){
+if(frames>140&&enemy[3]==null){
 enemy[3] = (GameObject)Instantiate(enemyPrefab[3], positions[3].position, Quaternion.identity);
 enemy[3].transform.eulerAngles=positions[3].eulerAngles;
 }
 
-if(i>170&&enemy[4]==null){
+if(frames>170&&enemy[4]==null){
 enemy[4] = (GameObject)Instantiate(enemyPrefab[4], positions[4].position, Quaternion.identity);
 enemy[4].transform.eulerAngles=positions[4].eulerAngles;
 }
 
-if(i>200&&enemy[5]==null){
+if(frames>200&&enemy[5]==null){
 enemy[5] = (GameObject)Instantiate(enemyPrefab[5], positions[5].position, Quaternion.identity);
 enemy[5].transform.eulerAngles=positions[5].eulerAngles;
 }
